@@ -53,7 +53,7 @@ namespace RenveZa
                 var Parms = new Parameters();
                 // This date stands in for missing payment dates in both queries and is recognised
                 // again when writing the file.
-                Parms.Add(new Parameter("@ParameterDate", System.Data.DbType.DateTime, System.Data.ParameterDirection.Input, GeneralHelper.GetNormalizedDateTime(new DateTime(1000, 1, 1))));
+                Parms.Add(new Parameter("@ParameterDate", System.Data.DbType.DateTime, System.Data.ParameterDirection.Input, Parameter_old.GetNormalizedDateTime(new DateTime(1000, 1, 1))));
                 Parms.Add(new Parameter("@BookingsInvoiced", System.Data.DbType.Boolean, System.Data.ParameterDirection.Input, true));
                 ExportData = DatabaseContext.ExecuteQueryDT(_query, Parms);
                 return;

@@ -244,8 +244,8 @@ namespace RenveZa
                 Parameters parms = new Parameters();
                 // The same timestamp is supplied twice because the status test uses two
                 // placeholders; truncating to seconds keeps the comparison to whole seconds.
-                parms.Add(new Parameter("@ContractDate1", System.Data.DbType.DateTime, System.Data.ParameterDirection.Input, GeneralHelper.GetNormalizedDateTime(DateTime.Now)));
-                parms.Add(new Parameter("@ContractDate2", System.Data.DbType.DateTime, System.Data.ParameterDirection.Input, GeneralHelper.GetNormalizedDateTime(DateTime.Now)));
+                parms.Add(new Parameter("@ContractDate1", System.Data.DbType.DateTime, System.Data.ParameterDirection.Input, Parameter_old.GetNormalizedDateTime(DateTime.Now)));
+                parms.Add(new Parameter("@ContractDate2", System.Data.DbType.DateTime, System.Data.ParameterDirection.Input, Parameter_old.GetNormalizedDateTime(DateTime.Now)));
                 parms.Add(new Parameter("@BookingsClientCode", System.Data.DbType.String, System.Data.ParameterDirection.Input, _custCode));
                 parms.Add(new Parameter("@BookingsInvoiced", System.Data.DbType.Boolean, System.Data.ParameterDirection.Input, true));
                 DataTable queryTable = ZalvoviaConnector.Classes.DatabaseContext.ExecuteQueryDT(_query, parms);

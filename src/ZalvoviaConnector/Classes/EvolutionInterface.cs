@@ -1,0 +1,9 @@
+namespace ZalvoviaConnector.Classes
+{
+    public enum EvolutionInterface
+    {
+        NoInterface,
+        EvolutionInstalled,
+        NonEvolutionInstalled
+    }
+}
