@@ -213,9 +213,15 @@ namespace System.Data.OleDb
 
         public override DataTable GetSchemaTable()
         {
+            // As a provider's reader without KeyInfo, no column is a key: DataTable.Load would
+            // otherwise merge the rows of a join that share one.
             DataTable schema = _inner.GetSchemaTable();
             foreach (DataRow column in schema.Rows)
+            {
                 column["DataType"] = GetFieldType((int)column["ColumnOrdinal"]);
+                column["IsKey"] = false;
+                column["IsUnique"] = false;
+            }
             return schema;
         }
 
