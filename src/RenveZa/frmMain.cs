@@ -320,9 +320,9 @@ namespace RenveZa
                         }
                     }
                     // Selecting the saved dataset raises SelectedIndexChanged, which loads that
-                    // dataset.
-                    cboDataSets.Text = set.SelectedDataset;
+                    // dataset from the settings path saved here first.
                     set.Save();
+                    cboDataSets.Text = set.SelectedDataset;
                 }
                 catch (Exception)
                 {
