@@ -670,13 +670,14 @@ namespace RenveZa
                 string errMsg = "";
                 // The ID number is checked again here because the export rules can accept an SA
                 // citizen with an invalid ID through passport plus DOB. In that case the ID is
-                // blanked and the passport and DOB are sent instead, and that fallback ensured DOB
-                // is present.
+                // blanked and the passport and DOB are sent instead. That fallback ensured DOB is
+                // present, but a corporate customer is accepted without it and may have none.
                 if (!IdNoValidator.IsIdNoValid(IDno, ref errMsg))
                 {
                     IDno = "";
                     Passpt = person.Passport;
-                    DOB = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
+                    if (person.DOB != null)
+                        DOB = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
                 }
             }
 

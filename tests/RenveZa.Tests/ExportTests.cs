@@ -94,14 +94,16 @@ namespace RenveZa.Tests
         }
 
         [Fact]
-        public void AnSATenantWithAnInvalidIDIsExportedByPassportAndBirthDateWhereBothAreKnown()
+        public void AnSATenantWithAnInvalidIDIsExportedByPassportAndBirthDateWhereBothAreKnownAndACorporateWithout()
         {
             string[] lines = Export(Tenant(1, idNumber: "8001015009088", passport: "P1", dob: "1980-01-01") + Tenant(2, idNumber: "8001015009088", passport: "P2") +
-                                    Booking(1, 1, "2026-03-10") + Booking(2, 2, "2026-03-10"));
+                                    Tenant(3, idNumber: "") + "INSERT INTO CorporateCustomer VALUES ('T3');" +
+                                    Booking(1, 1, "2026-03-10") + Booking(2, 2, "2026-03-10") + Booking(3, 3, "2026-03-10"));
 
             string[] tenants = lines.Skip(1).Where(l => !l.StartsWith("rpp,")).ToArray();
-            Assert.Single(tenants);
+            Assert.Equal(2, tenants.Length);
             Assert.StartsWith("AG1,T1,R,,,P1," + new DateTime(1980, 1, 1).ToShortDateString() + ",Ann,", tenants[0]);
+            Assert.StartsWith("AG1,T3,R,,,,,Ann,", tenants[1]);
         }
     }
 }
