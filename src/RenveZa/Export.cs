@@ -58,9 +58,10 @@ namespace RenveZa
                 ExportData = DatabaseContext.ExecuteQueryDT(_query, Parms);
                 return;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                MessageBox.Show(e.Message);
+                // The caller shows the error and stops the export before the file is written.
+                throw;
             }
             finally
             {
@@ -130,17 +131,16 @@ namespace RenveZa
                 decimal.TryParse(ExportData.Rows[i]["Payment"].ToString(), out Payment);
                 decimal.TryParse(dt.Rows[dt.Rows.Count - 1]["BalanceDue"].ToString(), out Balance);
 
-                // The running balance after this receipt is written into the last column,
-                // whichever column that is. Example: previous balance 500.00, this payment 200.00,
-                // giving 300.00.
-                Payment = Balance - Payment;
+                // The running balance after this receipt. Example: previous balance 500.00, this
+                // payment 200.00, giving 300.00.
+                Balance = Balance - Payment;
 
-                rows.SetValue(Payment.ToString("f"), rows.Length - 1);
+                rows.SetValue(Payment.ToString("f"), ExportData.Columns.IndexOf("Payment"));
                 DateTime paymentDate;
                 
                 DateTime.TryParse(ExportData.Rows[i]["PaymentDate"].ToString(), out paymentDate);
                 // A follow-on row for a booking already emitted: Balance comes from the previous
-                // output row, not from this row's own BalanceDue column.
+                // output row less this receipt, not from this row's own BalanceDue column.
                 rows.SetValue(getStatus(paymentDate, decimal.Parse(ExportData.Rows[i]["AmountDue"].ToString()), Balance, getDueDate(i)), ExportData.Columns.IndexOf("status"));
                 rows.SetValue(decimal.Parse(ExportData.Rows[i]["AmountDue"].ToString()).ToString("f"), ExportData.Columns.IndexOf("AmountDue"));
                 rows.SetValue(Balance.ToString("f"), ExportData.Columns.IndexOf("BalanceDue"));
@@ -311,15 +311,18 @@ namespace RenveZa
             // here is not the normal way an unpaid booking shows up.
             if (DateTime.TryParse(ExportData.Rows[i]["PaymentDate"].ToString(), out PaymentDate))
             {
-                // Any parse or due-date failure is swallowed, and the row keeps the raw status and
-                // payment from the query.
+                // A due-date failure is swallowed, and the row keeps the raw status and payment
+                // from the query.
                 try
                 {
                     Balance = decimal.Parse(ExportData.Rows[i]["BalanceDue"].ToString());
                     DateTime dueDate = getDueDate(i);
                     string newStatus = getStatus(PaymentDate, amountDue, Balance, dueDate);
                     rows.SetValue(newStatus, ExportData.Columns.IndexOf("status"));
-                    rows.SetValue(decimal.Parse(ExportData.Rows[i]["Payment"].ToString()).ToString("f"), ExportData.Columns.IndexOf("Payment"));
+                    // The Access query leaves Payment empty for a booking with no receipt: 0.00.
+                    decimal payment;
+                    decimal.TryParse(ExportData.Rows[i]["Payment"].ToString(), out payment);
+                    rows.SetValue(payment.ToString("f"), ExportData.Columns.IndexOf("Payment"));
                 }
                 catch (Exception)
                 { }
@@ -412,7 +415,7 @@ namespace RenveZa
 
             // This is the same 1 January 1000 date the query puts in for a missing payment date,
             // so the placeholder is written as blank.
-            if (paymentDate.Date == Convert.ToDateTime("1 January 1000"))
+            if (paymentDate.Date == new DateTime(1000, 1, 1))
             {
                 
                 row["PaymentDate"] = "";
@@ -449,9 +452,8 @@ namespace RenveZa
             for (int i = 0; i < ExportData.Rows.Count; i++)
             {
                 
-                // This is a substring match against the upper-cased code, so a short code also
-                // picks up every client code that contains it.
-                if (ExportData.Rows[i]["ClientCode"].ToString().Contains(code.ToUpper()))
+                // Only the bookings whose client code is the upper-cased code itself.
+                if (ExportData.Rows[i]["ClientCode"].ToString() == code.ToUpper())
                     FillDataExport(i, ExportTable);
             }
 
@@ -477,7 +479,7 @@ namespace RenveZa
             for (int i = 0; i < ExportData.Rows.Count; i++)
             {
                 
-                if (ExportData.Rows[i]["ClientCode"].ToString().Contains(Code.ToUpper()))
+                if (ExportData.Rows[i]["ClientCode"].ToString() == Code.ToUpper())
                     FillDataShowAll(i, dt);
             }
            
@@ -562,7 +564,7 @@ namespace RenveZa
 
             // This compares against the current culture's text for the 1 January 1000 placeholder,
             // so it blanks only a value rendered in that same format.
-            if (ret == Convert.ToDateTime("1 January 1000").ToString())
+            if (ret == new DateTime(1000, 1, 1).ToString())
             {
                 ret = "";
             }

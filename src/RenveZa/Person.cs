@@ -24,7 +24,8 @@ namespace RenveZa
 
         /// <summary>
         /// Returns an open reader over all default persons. The connection stays open until the
-        /// caller closes the reader; it is closed here only if opening or executing fails.
+        /// caller closes the reader, which closes it too; it is closed here if opening or
+        /// executing fails.
         /// </summary>
         public static OleDbDataReader getReader()
         {
@@ -38,7 +39,7 @@ namespace RenveZa
                 command.CommandType = CommandType.Text;
                 // Query comes from a throwaway Person because setQuery is an instance method.
                 command.CommandText = new Person().Query + " Order by Persons.CustCode";
-                return command.ExecuteReader();
+                return command.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch (Exception)
             {
@@ -249,6 +250,8 @@ namespace RenveZa
                 parms.Add(new Parameter("@BookingsClientCode", System.Data.DbType.String, System.Data.ParameterDirection.Input, _custCode));
                 parms.Add(new Parameter("@BookingsInvoiced", System.Data.DbType.Boolean, System.Data.ParameterDirection.Input, true));
                 DataTable queryTable = ZalvoviaConnector.Classes.DatabaseContext.ExecuteQueryDT(_query, parms);
+                // Query is the person query again for retrievePerson and the Query property.
+                setQuery();
                 if (queryTable.Rows.Count > 0)
                 {
                     setPersonPropertyDetails(queryTable);

@@ -334,7 +334,7 @@ namespace RenveZa
         {
             try
             {
-                ClearTable();                                   //Clear rows and columns
+                _ReportData = new DataTable("ReportData");      //New empty report table
                 CreateMandatoryFieldsReportColumns();           //Create Report Columns
                 foreach (Form form in Application.OpenForms)
                 {
@@ -546,9 +546,10 @@ namespace RenveZa
                             
                             if (person.NonSaCitizen)
                             {
-                                // DOB is not null here for non-corporate non-SA persons, because
-                                // ValidPersonIDPassport required it before this point.
-                                DOB = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
+                                // ValidPersonIDPassport requires a DOB of non-corporate non-SA
+                                // persons only, so a corporate one may have none.
+                                if (person.DOB != null)
+                                    DOB = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
                                 Passpt = person.Passport;
                             }
                             else
@@ -578,10 +579,15 @@ namespace RenveZa
                                     customer.PostalAddress4,
                                     customer.PostalAddress5,
                                     person.InstallmentAmount,
-                                    workTel,
                                     person.DateAccountOpened,
                                     person.Status,
                                     person.DateAccountClosed,
+                                    "",    //terminated
+                                    "",    //Landlord Name
+                                    "",    //Landlord email
+                                    "",    //Landlord Cell
+                                    customer.Code, //Agency Ref
+                                    customer.TPNAccReference, //TPN reference
                                     ErrorMessage});
                         }
                         else
@@ -662,7 +668,8 @@ namespace RenveZa
             if (person.NonSaCitizen)
             {
                 Passpt = person.Passport;
-                DOB = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
+                if (person.DOB != null)
+                    DOB = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
             }
             else
             {
@@ -768,6 +775,9 @@ namespace RenveZa
         /// </summary>
         private void ClearTable()
         {
+            // A database error in the invalid-ID report leaves no table.
+            if (_personData == null)
+                _personData = new DataTable("personData");
             _personData.Columns.Clear();
             _personData.Rows.Clear();
         }

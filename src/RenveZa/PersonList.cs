@@ -43,7 +43,8 @@ namespace RenveZa
         {
             // A null or closed reader leaves the list empty. Persons are appended in reader order,
             // and calling a load again adds the same persons a second time.
-            OleDbDataReader rdr = Person.getReader();
+            // Closing the reader closes its connection too.
+            using (OleDbDataReader rdr = Person.getReader())
             if (rdr != null)
             {
                 if (!rdr.IsClosed)
@@ -66,7 +67,7 @@ namespace RenveZa
         /// </summary>
         public void LoadAllWithoutAddress()
         {
-            OleDbDataReader rdr = Person.getReader();
+            using (OleDbDataReader rdr = Person.getReader())
             if (rdr != null)
             {
                 if (!rdr.IsClosed)

@@ -39,6 +39,9 @@ namespace System.Data.OleDb
     public sealed class OleDbConnection : IDisposable
     {
         internal readonly SqliteConnection Inner = new SqliteConnection();
+        // SQLite lets go of the file only once the commands and readers run on it are disposed;
+        // closing an OLE DB connection releases them.
+        internal readonly List<IDisposable> Opened = new List<IDisposable>();
 
         public OleDbConnection()
         {
@@ -58,6 +61,9 @@ namespace System.Data.OleDb
 
         public void Close()
         {
+            Opened.Reverse();
+            Opened.ForEach(opened => opened.Dispose());
+            Opened.Clear();
             Inner.Close();
         }
 
@@ -68,6 +74,7 @@ namespace System.Data.OleDb
 
         public void Dispose()
         {
+            Close();
             Inner.Dispose();
         }
     }
@@ -113,9 +120,10 @@ namespace System.Data.OleDb
             return new OleDbParameter();
         }
 
-        public OleDbDataReader ExecuteReader()
+        public OleDbDataReader ExecuteReader(CommandBehavior behavior = CommandBehavior.Default)
         {
             SqliteCommand command = _connection.Inner.CreateCommand();
+            _connection.Opened.Add(command);
             command.CommandText = Translate(CommandText);
             foreach (OleDbParameter param in Parameters)
             {
@@ -125,7 +133,10 @@ namespace System.Data.OleDb
                     value = text.Substring(0, param.Size);
                 command.Parameters.Add(new SqliteParameter { Value = value });
             }
-            return new OleDbDataReader(OleDbException.Run(() => command.ExecuteReader()));
+            OleDbConnection closeWith = behavior.HasFlag(CommandBehavior.CloseConnection) ? _connection : null;
+            SqliteDataReader reader = OleDbException.Run(() => command.ExecuteReader(behavior & ~CommandBehavior.CloseConnection));
+            _connection.Opened.Add(reader);
+            return new OleDbDataReader(reader, closeWith);
         }
 
         /// <summary>
@@ -177,10 +188,12 @@ namespace System.Data.OleDb
     public sealed class OleDbDataReader : DbDataReader
     {
         private readonly SqliteDataReader _inner;
+        private readonly OleDbConnection _closeWith;
 
-        internal OleDbDataReader(SqliteDataReader inner)
+        internal OleDbDataReader(SqliteDataReader inner, OleDbConnection closeWith)
         {
             _inner = inner;
+            _closeWith = closeWith;
         }
 
         public override object this[int ordinal] => GetValue(ordinal);
@@ -231,6 +244,10 @@ namespace System.Data.OleDb
         public override bool IsDBNull(int ordinal) => _inner.IsDBNull(ordinal);
         public override bool NextResult() => OleDbException.Run(() => _inner.NextResult());
         public override bool Read() => OleDbException.Run(() => _inner.Read());
-        public override void Close() => _inner.Close();
+        public override void Close()
+        {
+            _inner.Close();
+            _closeWith?.Close();
+        }
     }
 }

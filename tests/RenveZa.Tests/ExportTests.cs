@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -30,15 +31,19 @@ namespace RenveZa.Tests
         [Fact]
         public void SaveExportWritesTheHeaderATenantLineAndItsBookingLines()
         {
-            string[] lines = Export(Tenant(1) + Booking(10, 1, "2026-03-01", "2026-03-05", 400) + Booking(11, 1, "2026-04-01"));
+            string[] lines = Export(Tenant(1) + Booking(10, 1, "2026-03-01", "2026-03-05", 400) + Booking(11, 1, "2026-04-01") +
+                                    Tenant(10) + Booking(12, 10, "2026-04-01"));
 
-            Assert.Equal(4, lines.Length);
+            Assert.Equal(6, lines.Length);
             Assert.StartsWith("Tpn Agency Code,Unique Ref,Account type,Registration Number,ID Number,", lines[0]);
             Assert.EndsWith(",Landlord Cell,Agency Ref", lines[0]);
             Assert.Equal("AG1,T1,R,,8001015009087,,,Ann,Lee1,0820000001,0110000001,ann@example.com,1 Main Road,Suburb,City,2001,Gauteng," +
                          "PO Box 1 Town,City,Province,2000,1000.00," + Date(1, 1) + ",O,,,,,,T1", lines[1]);
             Assert.Equal("rpp,T1,202603,1000.00,600.00," + Date(3, 5) + ",400.00,PP", lines[2]);
-            Assert.Equal("rpp,T1,202604,1000.00,1000.00,,,DNP", lines[3]);
+            Assert.Equal("rpp,T1,202604,1000.00,1000.00,,0.00,DNP", lines[3]);
+            // T10's booking goes under T10 alone, though its code holds T1's.
+            Assert.StartsWith("AG1,T10,", lines[4]);
+            Assert.Equal("rpp,T10,202604,1000.00,1000.00,,0.00,DNP", lines[5]);
         }
 
         [Fact]
@@ -85,6 +90,17 @@ namespace RenveZa.Tests
         }
 
         [Fact]
+        public void TheShowAllViewListsEachReceiptWithTheBalanceItLeavesAndItsStatus()
+        {
+            Use(Tenant(1) + Booking(1, 1, "2026-03-10", "2026-03-12", 400) + Receipt(1, 2, "2026-03-14", 600));
+            Export export = new Export();
+            export.ExportToFile("AG1", Path.GetTempFileName(), new ToolStripProgressBar());
+
+            Assert.Equal(new[] { "400.00 600.00 PP", "600.00 0.00 POT" },
+                         export.FillDataShowAll("T1").Rows.Cast<DataRow>().Select(r => r["Payment"] + " " + r["BalanceDue"] + " " + r["Status"]));
+        }
+
+        [Fact]
         public void TheExportLeavesOutInactiveTenantsAndThoseWithoutACellNumberOrAMandatoryField()
         {
             string[] lines = Export(Tenant(1) + Tenant(2, inactive: 1) + Tenant(3, cell: "") + Tenant(4, postalCode: "") +
@@ -97,13 +113,27 @@ namespace RenveZa.Tests
         public void AnSATenantWithAnInvalidIDIsExportedByPassportAndBirthDateWhereBothAreKnownAndACorporateWithout()
         {
             string[] lines = Export(Tenant(1, idNumber: "8001015009088", passport: "P1", dob: "1980-01-01") + Tenant(2, idNumber: "8001015009088", passport: "P2") +
-                                    Tenant(3, idNumber: "") + "INSERT INTO CorporateCustomer VALUES ('T3');" +
-                                    Booking(1, 1, "2026-03-10") + Booking(2, 2, "2026-03-10") + Booking(3, 3, "2026-03-10"));
+                                    Tenant(3, idNumber: "") + Tenant(4, nonSa: 1, idNumber: "", passport: "P4") +
+                                    "INSERT INTO CorporateCustomer VALUES ('T3'), ('T4');" +
+                                    Booking(1, 1, "2026-03-10") + Booking(2, 2, "2026-03-10") + Booking(3, 3, "2026-03-10") + Booking(4, 4, "2026-03-10"));
 
             string[] tenants = lines.Skip(1).Where(l => !l.StartsWith("rpp,")).ToArray();
-            Assert.Equal(2, tenants.Length);
+            Assert.Equal(3, tenants.Length);
             Assert.StartsWith("AG1,T1,R,,,P1," + new DateTime(1980, 1, 1).ToShortDateString() + ",Ann,", tenants[0]);
             Assert.StartsWith("AG1,T3,R,,,,,Ann,", tenants[1]);
+            Assert.StartsWith("AG1,T4,R,,,P4,,Ann,", tenants[2]);
+        }
+
+        [Fact]
+        public void WithInvalidIDsShownEachTenantKeepsTheExportColumnsAndItsMessageComesLast()
+        {
+            Use(Tenant(1, idNumber: "8001015009088", passport: "P1", dob: "1980-01-01") + Tenant(2, nonSa: 1, idNumber: "", passport: "P2") +
+                "INSERT INTO CorporateCustomer VALUES ('T2');" + Booking(1, 1, "2026-03-10") + Booking(2, 2, "2026-03-10"));
+
+            DataTable persons = new PersonData { ShowInvalidID = true }.GetExportPersonData();
+
+            Assert.Equal(new[] { "T1 " + Date(1, 1) + " T1 ID Number: The check digit is wrong.", "T2 " + Date(1, 1) + " T2 " },
+                         persons.Rows.Cast<DataRow>().Select(r => r["Unique Ref"] + " " + r["Date Opened"] + " " + r["Agency Ref"] + " " + r["Message"]));
         }
     }
 }

@@ -40,11 +40,27 @@ namespace RenveZa.Tests
         public void TheMandatoryReportListsTheTenantsMissingAField()
         {
             Use(Tenant(1) + Tenant(2, cell: "") + Booking(1, 1, "2026-03-10") + Booking(2, 2, "2026-03-10"));
+            PersonData personData = new PersonData(new ToolStripProgressBar());
 
-            DataTable report = new PersonData(new ToolStripProgressBar()).GetMandatoryFieldsRptPersonData();
+            DataTable report = personData.GetMandatoryFieldsRptPersonData();
 
             Assert.Equal("T2", Assert.Single(report.Rows.Cast<DataRow>())["AccountNumber"]);
             Assert.Equal("NONE", report.Rows[0]["CellNumber"]);
+
+            // Made again by the same object: no error, and the same one row.
+            Assert.Equal(0, Answering(() => report = personData.GetMandatoryFieldsRptPersonData()));
+            Assert.Equal("T2", Assert.Single(report.Rows.Cast<DataRow>())["AccountNumber"]);
+        }
+
+        [Fact]
+        public void LoadingThePersonsWithOrWithoutAddressesLeavesNoConnectionOpen()
+        {
+            string database = Use(Tenant(1) + Tenant(2) + Booking(1, 1, "2026-03-10"));
+
+            Assert.Equal(2, new PersonList().Count);
+            Assert.Equal(0, OpenHandles(database));
+            Assert.Equal(2, new PersonList(true).Count);
+            Assert.Equal(0, OpenHandles(database));
         }
 
         [Theory]

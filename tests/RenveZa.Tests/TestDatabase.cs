@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
 using Mono.Data.Sqlite;
 using RenveZa.Properties;
 
@@ -45,9 +50,9 @@ namespace RenveZa.Tests
         {
             string path = Path.Combine(Path.GetTempPath(), "renveza-test-" + Guid.NewGuid().ToString("N") + ".mdb");
             using (SqliteConnection conn = new SqliteConnection("Data Source=" + path))
+            using (SqliteCommand command = conn.CreateCommand())
             {
                 conn.Open();
-                SqliteCommand command = conn.CreateCommand();
                 command.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql")) + rows;
                 command.ExecuteNonQuery();
             }
@@ -60,11 +65,54 @@ namespace RenveZa.Tests
         }
 
         /// <summary>Builds the database and makes it the current dataset.</summary>
-        public static void Use(string rows)
+        public static string Use(string rows)
         {
+            string path = Create(rows);
             Settings settings = new Settings();
-            settings.ConnectionString = JetConnectionString(Create(rows));
+            settings.ConnectionString = JetConnectionString(path);
             settings.Save();
+            return path;
+        }
+
+        [DllImport("libc")]
+        private static extern int readlink(string path, byte[] buffer, int size);
+
+        /// <summary>How many of this process's open files are the file given.</summary>
+        public static int OpenHandles(string file)
+        {
+            byte[] target = new byte[4096];
+            return Directory.GetFileSystemEntries("/proc/self/fd")
+                .Count(fd => Encoding.UTF8.GetString(target, 0, Math.Max(0, readlink(fd, target, target.Length))) == file);
+        }
+
+        /// <summary>
+        /// Runs the action and answers each modal window that it opens, as a user would: a file
+        /// dialog by its Save button where the next of <paramref name="save"/> is true, any other
+        /// window by Cancel. Returns how many message boxes it closed.
+        /// </summary>
+        public static int Answering(Action action, params bool[] save)
+        {
+            int messages = 0, dialogs = 0;
+            HashSet<Form> answered = new HashSet<Form>();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && answered.Add(f)).ToArray())
+                    {
+                        Button saveButton = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
+                        if (form.GetType().Name == "MessageBoxForm")
+                            messages++;
+                        if (saveButton != null && save[dialogs++])
+                            saveButton.PerformClick();
+                        else
+                            form.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return messages;
         }
     }
 }
