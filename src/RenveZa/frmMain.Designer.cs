@@ -128,7 +128,7 @@ namespace RenveZa
             // 
             // saveFileDialog1
             // 
-            this.saveFileDialog1.Filter = "(*.csv)|*.csv|(*.txt)|*.txt|All files (*.*)|*.*\"";
+            this.saveFileDialog1.Filter = "(*.csv)|*.csv|(*.txt)|*.txt|All files (*.*)|*.*";
             // 
             // btnClose
             // 

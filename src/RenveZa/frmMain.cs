@@ -99,6 +99,8 @@ namespace RenveZa
                     // export while the worker is busy.
                     EnableButtons(false);
 
+                    // A plain save never mails, even after a mail that was cancelled or failed.
+                    _SaveAndMail = false;
                     exportFileDataWorker.RunWorkerAsync("save");
                 }
             }
@@ -147,6 +149,7 @@ namespace RenveZa
                 {
 
                     MessageBox.Show("The following error has occored: " + ex.Message);
+                    e.Cancel = true;
                 }
             }));
         }
@@ -231,6 +234,7 @@ namespace RenveZa
         private void dataSetLoadWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             _export = new Export();
+            e.Cancel = dataSetLoadWorker.CancellationPending;
         }
 
         /// <summary>
@@ -319,6 +323,7 @@ namespace RenveZa
                             cboDataSets.Items.Add(xtr.GetAttribute("SetDescription"));
                         }
                     }
+                    xtr.Close();
                     // Selecting the saved dataset raises SelectedIndexChanged, which loads that
                     // dataset from the settings path saved here first.
                     set.Save();
@@ -409,6 +414,8 @@ namespace RenveZa
             var CreditCheckSubKey = Registry.CurrentUser.CreateSubKey("Software\\Zalvovia Add-Inns");
             var CreditCheckRegValues = Registry.CurrentUser.OpenSubKey("Software\\Zalvovia Add-Inns", true);
             CreditCheckRegValues.SetValue("TpnCreditCheckPath", Application.StartupPath);
+            CreditCheckRegValues.Close();
+            CreditCheckSubKey.Close();
 
             if (rk != null)
             {
@@ -419,9 +426,9 @@ namespace RenveZa
 
                 try
                 {
-                    // When no dataset has been saved yet, "Default" is used. After that, the
+                    // When no dataset is chosen in the combo box, "Default" is used. Otherwise the
                     // dataset follows the combo box.
-                    if (settings.SelectedDataset == "")
+                    if (cboDataSets.Text == "")
                         settings.SelectedDataset = "Default";
                     else
                         settings.SelectedDataset = cboDataSets.Text;
@@ -510,6 +517,7 @@ namespace RenveZa
                             }
 
                         }
+                        xtr.Close();
                     }
 
                     // && binds tighter than ||, so this reads (folder exists and database file
@@ -567,6 +575,7 @@ namespace RenveZa
                 }
 
                 this.Refresh();
+                rk.Close();
             }
         }
 

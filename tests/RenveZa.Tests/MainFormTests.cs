@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using RenveZa.Properties;
@@ -119,9 +121,9 @@ namespace RenveZa.Tests
             string pastelFolder = database + ".pastel";
             Directory.CreateDirectory(Path.Combine(pastelFolder, "CO"));
 
-            using (frmMain form = Start("Jet set",
-                $"<z:row SetDescription=\"Jet set\" ZalvoviaDb=\"{database}\" PastelTrust=\"{pastelFolder}\\CO\"/>" +
-                $"<z:row SetDescription=\"SQL set\" ZalvoviaDb=\"Provider=SQLOLEDB;Data Source={database}\" PastelTrust=\"EVOCO\"/>"))
+            string sets = $"<z:row SetDescription=\"Jet set\" ZalvoviaDb=\"{database}\" PastelTrust=\"{pastelFolder}\\CO\"/>" +
+                          $"<z:row SetDescription=\"SQL set\" ZalvoviaDb=\"Provider=SQLOLEDB;Data Source={database}\" PastelTrust=\"EVOCO\"/>";
+            using (frmMain form = Start("Jet set", sets))
             {
                 Settings settings = new Settings();
                 Assert.Equal(JetConnectionString(database), settings.ConnectionString);
@@ -131,6 +133,15 @@ namespace RenveZa.Tests
                 settings.Reload();
                 Assert.Equal("Provider=SQLOLEDB;Data Source=" + database, settings.ConnectionString);
                 Assert.Equal("EVOCO", settings.PastelCompany);
+            }
+
+            // On a fresh install, where no dataset is saved yet, the one chosen first is loaded.
+            using (frmMain form = Start("", sets))
+            {
+                Registry.SetValue("HKEY_CURRENT_USER\\Software\\RenveZa", "Path", Create(Tenant(2)));
+                Registry.SetValue("HKEY_CURRENT_USER\\Software\\RenveZa", "PastelPath", pastelFolder + "\\CO");
+                Choose(form, "Jet set");
+                Assert.Equal(JetConnectionString(database), new Settings().ConnectionString);
             }
         }
 
@@ -187,6 +198,24 @@ namespace RenveZa.Tests
                 {
                     Call(form, "exportFileDataWorker_DoWork", form, new DoWorkEventArgs(null));
                     Call(form, "exportFileDataWorker_RunWorkerCompleted", form, new RunWorkerCompletedEventArgs(null, null, false));
+
+                    // An export that fails says so and is not mailed.
+                    form.GetType().GetField("_SaveAndMail", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+                    Field<SaveFileDialog>(form, "saveFileDialog1").FileName = Path.Combine(file + ".gone", "export.csv");
+                    DoWorkEventArgs failed = new DoWorkEventArgs(null);
+                    Assert.Equal(1, Answering(() => Call(form, "exportFileDataWorker_DoWork", form, failed)));
+                    Call(form, "exportFileDataWorker_RunWorkerCompleted", form, new RunWorkerCompletedEventArgs(null, null, failed.Cancel));
+
+                    // Nor is a plain save after an Export And Mail whose file dialog was cancelled.
+                    Field<SaveFileDialog>(form, "saveFileDialog1").InitialDirectory = Path.GetTempPath();
+                    Answering(() => Call(form, "btnExportMail_Click", form, EventArgs.Empty), false);
+                    BackgroundWorker worker = Field<BackgroundWorker>(form, "exportFileDataWorker");
+                    Answering(() =>
+                    {
+                        Call(form, "btnSave_Click", form, EventArgs.Empty);
+                        while (worker.IsBusy)
+                            Application.DoEvents();
+                    }, true);
                 }
                 finally
                 {
@@ -195,6 +224,7 @@ namespace RenveZa.Tests
             }
 
             Assert.StartsWith("AG1,T1,", File.ReadAllLines(file)[1]);
+            Assert.Single(Regex.Matches(mail.ToString(), "MAPI message").Cast<Match>());
             Assert.Contains("MAPI message, sent directly", mail.ToString());
             Assert.Contains("To: data@tpn.co.za", mail.ToString());
             Assert.Contains("Attachment: " + file, mail.ToString());
