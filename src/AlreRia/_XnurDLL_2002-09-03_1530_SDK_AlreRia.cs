@@ -1,4 +1,4 @@
-namespace AlreRia
+namespace AlreRia.Sdk2002
 {
 /// <summary>
 /// TypeIdentifier marks this as an embedded local copy of the COM enum, so its values must match
