@@ -65,6 +65,11 @@ namespace RenveZa.Tests
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
+        private static void SetField(object form, string name, object value)
+        {
+            form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, value);
+        }
+
         private static void Call(object form, string name, params object[] args)
         {
             form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
@@ -188,8 +193,8 @@ namespace RenveZa.Tests
             using (frmMain form = new frmMain())
             {
                 IntPtr handle = form.Handle;
-                form.GetType().GetField("_export", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new Export());
-                form.GetType().GetField("_SaveAndMail", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+                SetField(form, "_export", new Export());
+                SetField(form, "_SaveAndMail", true);
                 Field<TextBox>(form, "txtTpnCode").Text = "AG1";
                 Field<SaveFileDialog>(form, "saveFileDialog1").FileName = file;
                 Field<CheckBox>(form, "chkSendEmail").Checked = true;
@@ -200,7 +205,7 @@ namespace RenveZa.Tests
                     Call(form, "exportFileDataWorker_RunWorkerCompleted", form, new RunWorkerCompletedEventArgs(null, null, false));
 
                     // An export that fails says so and is not mailed.
-                    form.GetType().GetField("_SaveAndMail", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+                    SetField(form, "_SaveAndMail", true);
                     Field<SaveFileDialog>(form, "saveFileDialog1").FileName = Path.Combine(file + ".gone", "export.csv");
                     DoWorkEventArgs failed = new DoWorkEventArgs(null);
                     Assert.Equal(1, Answering(() => Call(form, "exportFileDataWorker_DoWork", form, failed)));
