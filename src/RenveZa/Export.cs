@@ -122,8 +122,7 @@ namespace RenveZa
         {
             if (i - 1 >= 0 && int.Parse(ExportData.Rows[i][0].ToString()) == int.Parse(ExportData.Rows[i - 1][0].ToString()))
             {
-                object[] rows = new object[ExportData.Rows[i].ItemArray.Length];
-                rows = ExportData.Rows[i].ItemArray;
+                object[] rows = ExportData.Rows[i].ItemArray;
                 
                 decimal Payment = 0;
                 decimal Balance = 0;

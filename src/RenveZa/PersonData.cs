@@ -280,7 +280,7 @@ namespace RenveZa
                     // loaded values for any later use of this instance.
                     person.IdNumber = "N/A";
                     if (person.DOB != null)
-                        dob = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
+                        dob = person.DOB.Value.ToShortDateString();
                     else
                         dob = "NONE";
                     if (person.Passport.Length == 0)
@@ -404,7 +404,7 @@ namespace RenveZa
                 idno = "N/A";
 
                 if (person.DOB != null)
-                    dob = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
+                    dob = person.DOB.Value.ToShortDateString();
                 if ((person.Passport != null) && (person.Passport.Length > 0))
                     passp = person.Passport;
             }
@@ -513,7 +513,6 @@ namespace RenveZa
         private void AddExportRow(Person person, Customer customer)
         {
             string email = "";
-            string workTel = "";
             string cellNumber = "";
 
             string ErrorMessage = "";
@@ -526,14 +525,12 @@ namespace RenveZa
                     // fallback.
                     if (ValidPersonIDPassport(person, true, ref ErrorMessage))
                     {
-                        // Email and the customer telephone are taken only when a cell number is
-                        // present. Without a cell number all three stay empty, so
-                        // CheckValidExportRow later rejects the row.
+                        // Email is taken only when a cell number is present. Without a cell
+                        // number both stay empty, so CheckValidExportRow later rejects the row.
                         if ((customer.CellPhone != null) && (customer.CellPhone.Trim('\0').Length > 0))
                         {
                             cellNumber = customer.CellPhone.Trim('\0');
                             email = customer.Email;
-                            workTel = customer.Telephone;
                         }
                     
                         // With ShowInvalidID set, rows skip CheckValidExportRow, so incomplete
@@ -549,7 +546,7 @@ namespace RenveZa
                                 // ValidPersonIDPassport requires a DOB of non-corporate non-SA
                                 // persons only, so a corporate one may have none.
                                 if (person.DOB != null)
-                                    DOB = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
+                                    DOB = person.DOB.Value.ToShortDateString();
                                 Passpt = person.Passport;
                             }
                             else
@@ -669,7 +666,7 @@ namespace RenveZa
             {
                 Passpt = person.Passport;
                 if (person.DOB != null)
-                    DOB = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
+                    DOB = person.DOB.Value.ToShortDateString();
             }
             else
             {
@@ -684,7 +681,7 @@ namespace RenveZa
                     IDno = "";
                     Passpt = person.Passport;
                     if (person.DOB != null)
-                        DOB = DateTime.Parse(person.DOB.ToString()).ToShortDateString();
+                        DOB = person.DOB.Value.ToShortDateString();
                 }
             }
 
