@@ -339,7 +339,7 @@ namespace RenveZa
             else
             {
                 RegistryKey rk1 =
-                    Registry.CurrentUser.CreateSubKey("Software\\RenveZa");
+                    Registry.CurrentUser.CreateSubKey(KeyName);
                 RegistryKey trk = Registry.CurrentUser.OpenSubKey("Software\\Zalvovia Property Management", true);
 
                 if (trk != null)
