@@ -395,7 +395,7 @@ namespace RenveZa
             string addr2 = "NONE";
             string addr3 = "NONE";
             string pcode = "NONE";
-            string proc = "NONE";
+            string province = "NONE";
 
             // Non-SA citizens get an ID of "N/A", so the ID number can never count as missing for
             // them. SA citizens get "N/A" for passport and DOB in the same way.
@@ -439,7 +439,7 @@ namespace RenveZa
                 pcode = person.PropertyPostalCode;
 
             if ((person.PropertyProvince != null) && (person.PropertyProvince.Length > 0))
-                proc = person.PropertyProvince;
+                province = person.PropertyProvince;
 
 
             // Fields start as "NONE" and are replaced only by non-empty values. Any field still
@@ -455,7 +455,7 @@ namespace RenveZa
                 addr2 == "NONE" ||
                 addr3 == "NONE" ||
                 pcode == "NONE" ||
-                proc == "NONE" ||
+                province == "NONE" ||
                 customer == null)
                 _ReportData.Rows.Add(new object[] {
                     person.CustCode,
@@ -470,7 +470,7 @@ namespace RenveZa
                     addr2,
                     addr3,
                     pcode,
-                    proc,
+                    province,
                     GetBoolYesNo(customer != null)
                 });
         }
